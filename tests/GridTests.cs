@@ -16,7 +16,7 @@ public class GridTests
 		Console.SetOut(new StringWriter());
 	}
 
-	static void Do(params string[] commands)
+	internal static void Do(params string[] commands)
 	{
 		foreach (string command in commands)
 		{
