@@ -64,8 +64,26 @@ public class AStarGrid : MonoBehaviour
 		return grid[xInd, yInd];
 	}
 	
+	/// <summary>
+	/// The up to eight nodes around n that lie within the grid.
+	/// </summary>
 	public List<Node> GetNeighbors(Node n)
 	{
-		return new List<Node>();
+		List<Node> neighbors = new List<Node>();
+
+		for(int i = -1; i <= 1; i++)
+		{
+			for(int j = -1; j <= 1; j++)
+			{
+				int x = n.x_ind + i;
+				int y = n.y_ind + j;
+
+				if((i != 0 || j != 0) && x >= 0 && x < gridSizeX && y >= 0 && y < gridSizeY)
+				{
+					neighbors.Add(grid[x, y]);
+				}
+			}
+		}
+		return neighbors;
 	}
 }
