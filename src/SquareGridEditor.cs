@@ -136,6 +136,7 @@ public class SquareGridEditor : MonoBehaviour
 		algorithm = null;
 		computing = false;
 		animationEventsExecuted = 0;
+		riverInd = 0;
 	}
 
 	public void AnimationClicked()

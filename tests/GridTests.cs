@@ -158,24 +158,29 @@ public class GridTests
 	}
 
 	[Theory]
-	[InlineData("BFS_Scene", 17)]
-	[InlineData("DijkstraScene", 9)]
-	[InlineData("AStarScene", 17)]
-	public void TimelineDemoPlacesItsCellsAndStopsWhenTheSearchIsDone(string scene, int destinationZ)
+	[InlineData("BFS_Scene", 17, 0)]
+	[InlineData("DijkstraScene", 9, 34)]
+	[InlineData("AStarScene", 17, 0)]
+	public void TimelineDemoPlacesItsCellsAndStopsWhenTheSearchIsDoneAgainAfterAReset(string scene, int destinationZ, int riverCells)
 	{
 		Program.Build(scene);
-		Do("button Grid AnimationClicked");
-		for (int i = 0; i < 400 && !Grid().Contains('*'); i++)
+		SquareGrid grid = Program.Find("Grid").GetComponent<SquareGrid>();
+		for (int run = 0; run < 2; run++)
 		{
-			Do("frames 1");
-		}
-		Assert.Equal('S', Row(9)[7]);
-		Assert.Equal('D', Row(destinationZ)[17]);
-		Assert.Contains('*', Grid());
+			Do("button Grid AnimationClicked");
+			for (int i = 0; i < 400 && !Grid().Contains('*'); i++)
+			{
+				Do("frames 1");
+			}
+			Assert.Equal('S', Row(9)[7]);
+			Assert.Equal('D', Row(destinationZ)[17]);
+			Assert.Contains('*', Grid());
+			Assert.Equal(riverCells, Enumerable.Range(0, 400).Count(i => grid.GetCell(i % 20, i / 20).weight == SquareGridEditor.slowWeight));
 
-		// A timeline still playing would place the start again.
-		Do("button Grid ResetGrid", "frames 1");
-		Assert.DoesNotContain('S', Grid());
+			// A timeline still playing would place the start again.
+			Do("button Grid ResetGrid", "frames 1");
+			Assert.DoesNotContain('S', Grid());
+		}
 	}
 
 	[Fact]
