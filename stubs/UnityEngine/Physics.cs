@@ -26,7 +26,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				IEnumerable<Vector3> points = sharedMesh.vertices.Select(v => transform.rotation * v + transform.position);
+				Vector3[] points = sharedMesh.vertices.Select(v => transform.rotation * v + transform.position).ToArray();
 				return new Bounds
 				{
 					min = new Vector3(points.Min(p => p.x), points.Min(p => p.y), points.Min(p => p.z)),
