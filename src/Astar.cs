@@ -125,7 +125,8 @@ public class Astar : AlgorithmBaseClass
 			SquareCell c = toUpdateColor.Dequeue();
 			Debug.Log("Updating Color (" + c.x + "," + c.z+ ")");
 
-			grid.ColorCell(c,SquareGridEditor.recomputeColor);
+			if(c != end)
+				grid.ColorCell(c,SquareGridEditor.recomputeColor);
 			
 			toUpdateDrawing.Enqueue(c);
 		}
@@ -134,7 +135,8 @@ public class Astar : AlgorithmBaseClass
 		
 			SquareCell c = toHighlight.Dequeue();
 			Debug.Log("Highlighting Color (" + c.x + "," + c.z+ ")");
-			grid.ColorCell(c,SquareGridEditor.frontierColor);
+			if(c != end)
+				grid.ColorCell(c,SquareGridEditor.frontierColor);
 			toComputeDistance.Enqueue(c);	
 		}
 		else if( toUpdateDrawing.Count > 0)
@@ -142,7 +144,8 @@ public class Astar : AlgorithmBaseClass
 
 			SquareCell c = toUpdateDrawing.Dequeue();
 			Debug.Log("Updating Distance (" + c.x + "," + c.z+ ")");
-			grid.ColorCell(c,SquareGridEditor.frontierColor);
+			if(c != end)
+				grid.ColorCell(c,SquareGridEditor.frontierColor);
 			DrawDistance(c);
 			c.Priority = c.costToDraw;
 			writtenRotated.Add(c);
@@ -178,6 +181,12 @@ public class Astar : AlgorithmBaseClass
 
 			
 			visited[c.z,c.x] = true;
+			// End's cost is final once it is dequeued, so the search stops here.
+			if(c == end)
+			{
+				state = State.FOUND;
+				return;
+			}
 			Debug.Log("\tNeighbors: " + c.Neighbors.Count);
 
 			foreach(SquareCell neigh in c.Neighbors)
@@ -201,14 +210,6 @@ public class Astar : AlgorithmBaseClass
 						parent[neigh.z,neigh.x] = c;
                         neigh.costSoFar = myCost;
 						neigh.costToDraw = nNeighb;
-
-						// The search stops when end is discovered, not when it is dequeued, so the
-						// path shown may not be the cheapest.
-						if(neigh == end)
-						{
-							state = State.FOUND;
-							break;
-						}
 					}
 					else if(neigh.costToDraw - nNeighb > 0.001)
 					{
@@ -272,7 +273,11 @@ public class Astar : AlgorithmBaseClass
 			{
 
 				visited[c.z,c.x] = true;
-
+				if(c == end)
+				{
+					state = State.FOUND;
+					return;
+				}
 				
 
 				foreach(SquareCell neigh in c.Neighbors)
@@ -302,12 +307,11 @@ public class Astar : AlgorithmBaseClass
 							toSearch.Enqueue(neigh);
 							
 						
-							// The break comes before the frontier colouring, so end keeps its own
-							// colour.
+							// The continue comes before the frontier colouring, so end keeps its own
+							// colour; the search stops when end is dequeued.
 							if(neigh == end)
 							{
-								state = State.FOUND;
-								break;
+								continue;
 							}
                         
 							grid.ColorCell(neigh,SquareGridEditor.frontierColor);

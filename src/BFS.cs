@@ -119,6 +119,13 @@ public class BFS : AlgorithmBaseClass {
             {
                 DrawDistance(c);
             }
+
+            // The rest of a partly expanded layer is expanded at its dist, so each fast step
+            // starts with a whole layer.
+            while (!increaseDist && frontierElements-- > 0)
+            {
+                ComputeNextCell();
+            }
         }
     }
     

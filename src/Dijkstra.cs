@@ -161,7 +161,8 @@ public class Dijkstra : AlgorithmBaseClass {
 			SquareCell c = toUpdateColor.Dequeue();
 			Debug.Log("Updating Color (" + c.x + "," + c.z+ ")");
 
-			grid.ColorCell(c,SquareGridEditor.recomputeColor);
+			if(c != end)
+				grid.ColorCell(c,SquareGridEditor.recomputeColor);
 			
 			toUpdateDrawing.Enqueue(c);
 		}
@@ -170,7 +171,8 @@ public class Dijkstra : AlgorithmBaseClass {
 		
 			SquareCell c = toHighlight.Dequeue();
 			Debug.Log("Highlighting Color (" + c.x + "," + c.z+ ")");
-			MarkToExplore(c);
+			if(c != end)
+				MarkToExplore(c);
 			toComputeDistance.Enqueue(c);	
 		}
 		else if( toUpdateDrawing.Count > 0)
@@ -178,7 +180,8 @@ public class Dijkstra : AlgorithmBaseClass {
 
 			SquareCell c = toUpdateDrawing.Dequeue();
 			Debug.Log("Updating Distance (" + c.x + "," + c.z+ ")");
-			MarkToExplore(c);
+			if(c != end)
+				MarkToExplore(c);
 			DrawDistance(c);
 			c.Priority = c.costSoFar;
 			writtenRotated.Add(c);
@@ -218,6 +221,12 @@ public class Dijkstra : AlgorithmBaseClass {
 			
 			
 			visited[c.z,c.x] = true;
+			// End's cost is final once it is dequeued, so the search stops here.
+			if(c == end)
+			{
+				state = State.FOUND;
+				return;
+			}
 			Debug.Log("\tNeighbors: " + c.Neighbors.Count);
 
 			foreach(SquareCell neigh in c.Neighbors)
@@ -235,14 +244,6 @@ public class Dijkstra : AlgorithmBaseClass {
 						toHighlight.Enqueue(neigh);
 						parent[neigh.z,neigh.x] = c;
                         neigh.costSoFar = newDist;
-						
-						// Stops on discovery of end, before end is dequeued, so the cost may not
-						// yet be final.
-						if(neigh == end)
-						{
-							state = State.FOUND;
-							break;
-						}
 					}
 					else if(neigh.costSoFar - newDist > 0.001)
 					{
@@ -305,6 +306,11 @@ public class Dijkstra : AlgorithmBaseClass {
 				{
 					
 					visited[c.z,c.x] = true;
+					if(c == end)
+					{
+						state = State.FOUND;
+						return;
+					}
 					foreach(SquareCell neigh in c.Neighbors)
 					{
 						
@@ -330,10 +336,9 @@ public class Dijkstra : AlgorithmBaseClass {
 								
 								if(neigh == end)
 								{
-									state = State.FOUND;
-									// The break comes before MarkToExplore, so end is not
-									// recoloured.
-									break;
+									// The continue comes before MarkToExplore, so end is not
+									// recoloured; the search stops when end is dequeued.
+									continue;
 								}
 								
 								

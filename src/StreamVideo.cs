@@ -29,7 +29,6 @@ public class StreamVideo : MonoBehaviour
         {
             
             yield return waitForSeconds;
-            break;
         }
 
         rawImage.texture = videoPlayer.texture;

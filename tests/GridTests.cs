@@ -93,19 +93,29 @@ public class GridTests
 		Assert.Equal("0", Label(2, 2));
 	}
 
-	[Fact]
-	public void DijkstraPaysForSlowGroundAndTakesTheFastGround()
+	// In slow steps too, as the demo's first clips take them: the search ends when the destination
+	// is taken from the queue, so a cheaper way found later still counts (4.55, not 4.63).
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void DijkstraPaysForSlowGroundAndTakesTheFastGround(bool slowSteps)
 	{
 		Program.Build("DijkstraScene");
 		Paint(0, (0, 0));
 		Paint(1, (4, 0));
 		Paint(3, (2, 0), (2, 1));
 		Paint(4, (1, 2), (2, 2), (3, 2));
+		SquareGrid grid = Program.Find("Grid").GetComponent<SquareGrid>();
+		Dijkstra slow = new Dijkstra(grid.GetCell(0, 0), grid.GetCell(4, 0), grid, AlgorithmBaseClass.State.SLOW_SEARCHING);
+		while (slowSteps && !slow.IsDone())
+		{
+			slow.Step();
+		}
 		PressUntilPath();
 
-		Assert.Equal("o**e+", Row(2)[..5]);
-		Assert.Equal("*o=*+", Row(1)[..5]);
-		Assert.Equal("So=.D", Row(0)[..5]);
+		Assert.Equal("o***o", Row(2)[..5]);
+		Assert.Equal("*oOo*", Row(1)[..5]);
+		Assert.Equal("SoOoD", Row(0)[..5]);
 		Assert.Equal("4.6", Label(4, 0));
 	}
 
@@ -125,6 +135,15 @@ public class GridTests
 		PressUntilPath();
 		Assert.Equal("o*#*++", Row(1)[..6]);
 		Assert.Equal("So#+*D", Row(0)[..6]);
+
+		// Around the wall is cheaper than through the slow cell beside the destination.
+		Program.Build("AStarScene");
+		Paint(0, (0, 0));
+		Paint(1, (4, 0));
+		Paint(3, (3, 0));
+		Paint(2, (3, 1));
+		PressUntilPath();
+		Assert.Equal("oo*#*", Row(1)[..5]);
 	}
 
 	[Fact]
@@ -158,10 +177,10 @@ public class GridTests
 	}
 
 	[Theory]
-	[InlineData("BFS_Scene", 17, 0)]
-	[InlineData("DijkstraScene", 9, 34)]
-	[InlineData("AStarScene", 17, 0)]
-	public void TimelineDemoPlacesItsCellsAndStopsWhenTheSearchIsDoneAgainAfterAReset(string scene, int destinationZ, int riverCells)
+	[InlineData("BFS_Scene", 17, 0, "3")]
+	[InlineData("DijkstraScene", 9, 34, "3")]
+	[InlineData("AStarScene", 17, 0, "-")]
+	public void TimelineDemoPlacesItsCellsAndStopsWhenTheSearchIsDoneAgainAfterAReset(string scene, int destinationZ, int riverCells, string labelThreeAboveStart)
 	{
 		Program.Build(scene);
 		SquareGrid grid = Program.Find("Grid").GetComponent<SquareGrid>();
@@ -175,6 +194,8 @@ public class GridTests
 			Assert.Equal('S', Row(9)[7]);
 			Assert.Equal('D', Row(destinationZ)[17]);
 			Assert.Contains('*', Grid());
+			// The demo goes fast in the middle of a BFS layer, which then ends at its own depth.
+			Assert.Equal(labelThreeAboveStart, Label(7, 12));
 			Assert.Equal(riverCells, Enumerable.Range(0, 400).Count(i => grid.GetCell(i % 20, i / 20).weight == SquareGridEditor.slowWeight));
 
 			// A timeline still playing would place the start again.
