@@ -105,11 +105,14 @@ public class GridTests
 		Paint(1, (4, 0));
 		Paint(3, (2, 0), (2, 1));
 		Paint(4, (1, 2), (2, 2), (3, 2));
-		SquareGrid grid = Program.Find("Grid").GetComponent<SquareGrid>();
-		Dijkstra slow = new Dijkstra(grid.GetCell(0, 0), grid.GetCell(4, 0), grid, AlgorithmBaseClass.State.SLOW_SEARCHING);
-		while (slowSteps && !slow.IsDone())
+		if (slowSteps)
 		{
-			slow.Step();
+			SquareGrid grid = Program.Find("Grid").GetComponent<SquareGrid>();
+			Dijkstra slow = new Dijkstra(grid.GetCell(0, 0), grid.GetCell(4, 0), grid, AlgorithmBaseClass.State.SLOW_SEARCHING);
+			while (!slow.IsDone())
+			{
+				slow.Step();
+			}
 		}
 		PressUntilPath();
 
