@@ -43,7 +43,7 @@ public class AStarGrid : MonoBehaviour
 			{
 				Vector3 worldPoint = worldBottomLeft + Vector3.right * (i*nodeDiameter + nodeRadius) + Vector3.forward * (j*nodeDiameter + nodeRadius);
 				// The box is one cell wide and one unit tall around the node's centre.
-				bool walkable = !(Physics.CheckBox(worldPoint, new Vector3(nodeRadius, 0.5f, nodeRadius), Quaternion.Euler(0f, 0f, 0f), (int) unwalkableMask));
+				bool walkable = !Physics.CheckBox(worldPoint, new Vector3(nodeRadius, 0.5f, nodeRadius), Quaternion.identity, unwalkableMask);
 				grid[i,j] = new Node(walkable, worldPoint, i, j);
 			}
 		}

@@ -62,7 +62,7 @@ public class SquareMesh : MonoBehaviour
 		for(int i = 0; i <= cells.GetLength(0); i++)
 		{
 			int s = vertices.Count;
-			Vector3 start = pos + Vector3.forward *(float)i*(float)cellDimension ;
+			Vector3 start = pos + Vector3.forward * i * cellDimension;
 
 			vertices.Add(start);
 			vertices.Add(start + Vector3.forward * lineW);
