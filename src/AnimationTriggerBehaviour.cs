@@ -25,7 +25,7 @@ public class AnimationTriggerBehaviour : PlayableBehaviour
         
     }
     
-    public override void ProcessFrame(Playable playable, FrameData info, System.Object playerData)
+    public override void ProcessFrame(Playable playable, FrameData info, object playerData)
     {
         // ProcessFrame runs every frame. The flag limits the trigger to a single call per
         // playable.

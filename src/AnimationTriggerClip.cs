@@ -12,7 +12,7 @@ public class AnimationTriggerClip : PlayableAsset, ITimelineClipAsset
 
 
     /* CreatePlayable: called automatically */
-    public override UnityEngine.Playables.Playable CreatePlayable(PlayableGraph graph, GameObject owner)
+    public override Playable CreatePlayable(PlayableGraph graph, GameObject owner)
     {
         // A fresh behaviour is bound to the owner's SquareGridEditor for each playable created.
         template = new AnimationTriggerBehaviour();

@@ -66,8 +66,7 @@ public class PriorityQueue<T> where T : IComparable<T>
  
     public T Peek()
     {
-        T frontItem = _data[0];
-        return frontItem;
+        return _data[0];
     }
  
     public bool Contains(T item)
