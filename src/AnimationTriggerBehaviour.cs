@@ -14,9 +14,9 @@ public class AnimationTriggerBehaviour : PlayableBehaviour
     bool began;
 
 
-    public void SetEditor(SquareGridEditor ow)
+    public void SetEditor(SquareGridEditor editor)
     {
-        to_animate = ow;
+        to_animate = editor;
     }
 
     public override void OnPlayableCreate(Playable playable)

@@ -199,7 +199,7 @@ public class Astar : AlgorithmBaseClass
 					float currDist = GetDistance(c,neigh); //dist from current cell to neighbour
 					float myCost = currDist + c.costSoFar;
 					float heurCost = GetHeuristics(neigh); //heuristic cost
-					float nNeighb = myCost + heurCost;
+					float newCostToDraw = myCost + heurCost;
 
 					
 					// First discovery: record the parent and cost now, and let the highlight
@@ -209,15 +209,15 @@ public class Astar : AlgorithmBaseClass
 						toHighlight.Enqueue(neigh);
 						parent[neigh.z,neigh.x] = c;
                         neigh.costSoFar = myCost;
-						neigh.costToDraw = nNeighb;
+						neigh.costToDraw = newCostToDraw;
 					}
-					else if(neigh.costToDraw - nNeighb > 0.001)
+					else if(neigh.costToDraw - newCostToDraw > 0.001)
 					{
                    
                         toUpdateColor.Enqueue(neigh);
 						parent[neigh.z,neigh.x] = c;
                         neigh.costSoFar = myCost;
-                        neigh.costToDraw = nNeighb;
+                        neigh.costToDraw = newCostToDraw;
                     }
 				}
 			}

@@ -13,9 +13,9 @@ public class FastAnimationBehaviour : PlayableBehaviour
 	SquareGridEditor to_animate;
 	bool began;
 
-	public void SetEditor(SquareGridEditor ow)
+	public void SetEditor(SquareGridEditor editor)
 	{
-		to_animate = ow;
+		to_animate = editor;
 	}
 	
 	public override void OnPlayableCreate (Playable playable)
