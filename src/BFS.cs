@@ -216,7 +216,7 @@ public class BFS : AlgorithmBaseClass {
 		   )
         {
             
-			toHighlight.Enqueue(grid.GetCell(c.x,c.z));
+			toHighlight.Enqueue(c);
 			parent[c.z,c.x] = p;
 				
 			if(c == end)
