@@ -92,8 +92,8 @@ namespace UnityEngine
 		/// <summary>Whether a collider on a layer in the mask overlaps the box (its orientation is not used).</summary>
 		public static bool CheckBox(Vector3 center, Vector3 halfExtents, Quaternion orientation, int layerMask)
 		{
-			return colliders.Any(c => (layerMask & 1 << c.gameObject.layer) != 0
-				&& Enumerable.Range(0, 3).All(i => c.bounds.min[i] < center[i] + halfExtents[i] && c.bounds.max[i] > center[i] - halfExtents[i]));
+			return colliders.Where(c => (layerMask & 1 << c.gameObject.layer) != 0).Select(c => c.bounds)
+				.Any(b => Enumerable.Range(0, 3).All(i => b.min[i] < center[i] + halfExtents[i] && b.max[i] > center[i] - halfExtents[i]));
 		}
 	}
 
